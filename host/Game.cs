@@ -186,6 +186,9 @@ public class Game
         text.AppendLine("pages: " + string.Join(" ", Pages()));
         text.AppendLine("texts: " + string.Join("  ", Texts().Select(t => t.Key + "=" + t.Value)));
         text.AppendLine("buttons: " + string.Join(" ", Buttons()));
+        text.AppendLine("pictures: " + string.Join(" ", Shown(scene.canvas)
+            .Where(t => t.name.StartsWith("_") && t.GetComponent<Button>() == null && t.GetComponent<Image>() != null)
+            .Select(t => t.name + "=" + t.GetComponent<Image>().sprite?.name)));
         if (Flash.instance != null && Flash.instance._image.color.a > 0) text.AppendLine("flash: on");
         if (Time.timeScale == 0) text.AppendLine("time: stopped");
         text.Append(Field());

@@ -19,10 +19,10 @@ public class Scene
     /// 's' shrink, '?' question mark. Scores under 50 use 0-3, under 150 4-13, above that 10 on.</summary>
     static readonly string[][] Segments =
     {
-        new[] { "##########", "##########", "##########", "##########" },
-        new[] { "##########", "###....###", "##########", "##########" },
-        new[] { "####..####", "##########", "#.#.##.#.#", "##########" },
-        new[] { "##########", "##..##..##", "##########", "###.##.###" },
+        new[] { "##########", "#x######e#", "##########", "#s######?#" },
+        new[] { "##########", "#e##..##x#", "##########", "#?######s#" },
+        new[] { "####..####", "#s######x#", "#.#.##.#.#", "#e######?#" },
+        new[] { "##########", "#x#....#e#", "##########", "##s####?##" },
         new[] { "##########", "###x##e###", "##########", "##########" },
         new[] { "###ss#####", "##########", "#.######.#", "##########" },
         new[] { "##########", "####?#####", "##########", "##..##..##" },
@@ -388,10 +388,11 @@ public class Scene
             g.countDown1 = Art("countDown1_", 3); g.countDown2 = Art("countDown2_", 3);
             g.countDown3 = Art("countDown3_", 3); g.countDown4 = Art("countDown4_", 3);
         });
-        var milestone = Ui("milestone", page, active: false);
+        var milestone = Ui("_break", page, active: false);
         Picture(milestone);
         Add<Animation_GamePage_Break>(page.gameObject, b => { b._break = milestone.transform; b._text = Label("milestoneText", milestone.transform); b.list = Art("milestone", 16); });
-        var revived = Ui("revived", page, active: false);
+        var revived = Ui("_revive", page, active: false);
+        Picture(revived, "revive");
         Add<Animation_GamePage_Revive>(page.gameObject, r => { r._revive = revived.transform; r._text = Label("revivedText", revived.transform); });
         var flash = Picture(Ui("flash", page));
         flash.color = new Color(1, 1, 1, 0);
@@ -417,7 +418,7 @@ public class Scene
             r._continue = Press("_continue", page); r._continueImage = r._continue.GetComponent<Image>();
             r._noThank = Press("_noThank", page);
             r._optimum = Label("best", page); r._score = Label("score", page);
-            r._countDown = Picture(Ui("countDown", page)); r._countList = Art("reviveCount", 10);
+            r._countDown = Picture(Ui("_countDown", page)); r._countList = Art("reviveCount", 10);
         });
         Add<Animation_RevivePage_BackGround>(page.gameObject, a => a.imageList = Pictures("wipe", page, 2));
     }

@@ -36,14 +36,6 @@ namespace UnityEngine
             Vector2 c = Center, e = Extents;
             return Math.Abs(point.x - c.x) <= e.x && Math.Abs(point.y - c.y) <= e.y;
         }
-
-        /// <summary>How far the two boxes overlap on each axis; touching edges are no overlap.</summary>
-        internal bool Overlaps(Collider2D other, out Vector2 depth)
-        {
-            Vector2 a = Center, b = other.Center, ea = Extents, eb = other.Extents;
-            depth = new Vector2(ea.x + eb.x - Math.Abs(a.x - b.x), ea.y + eb.y - Math.Abs(a.y - b.y));
-            return depth.x > 1e-5f && depth.y > 1e-5f;
-        }
     }
 
     public class BoxCollider2D : Collider2D
@@ -111,10 +103,27 @@ namespace UnityEngine
             return found.ToArray();
         }
 
+        /// <summary>Where a live collider is during a step.</summary>
+        class Shape
+        {
+            public Collider2D collider;
+            public Vector2 center, extents;
+            public Shape(Collider2D c) { collider = c; center = c.Center; extents = c.Extents; }
+
+            public bool Overlaps(Shape other, out Vector2 depth)
+            {
+                depth = new Vector2(extents.x + other.extents.x - Math.Abs(center.x - other.center.x), extents.y + other.extents.y - Math.Abs(center.y - other.center.y));
+                return depth.x > 1e-5f && depth.y > 1e-5f;
+            }
+        }
+
         internal static void Step(float dt)
         {
-            var live = colliders.FindAll(c => c.Live);
-            var boxes = live.FindAll(c => c is BoxCollider2D && !c.isTrigger);
+            var shapes = new List<Shape>();
+            var index = new Dictionary<Collider2D, Shape>();
+            foreach (var c in colliders)
+                if (c.Live) shapes.Add(index[c] = new Shape(c));
+            var boxes = shapes.FindAll(s => s.collider is BoxCollider2D && !s.collider.isTrigger);
             var touching = new HashSet<(Collider2D, Collider2D)>();
             foreach (var body in bodies.ToArray())
             {
@@ -123,18 +132,23 @@ namespace UnityEngine
                 if (body.velocity == Vector2.zero) continue;
                 body.transform.position += (Vector3)(body.velocity * dt);
                 foreach (var component in body.gameObject.components.ToArray())
-                    if (component is Collider2D own && !own.isTrigger) PushOut(body, own, boxes, touching);
+                    if (component is Collider2D own && index.TryGetValue(own, out var shape))
+                    {
+                        shape.center = own.Center;
+                        if (!own.isTrigger) PushOut(body, shape, boxes, touching);
+                    }
             }
             foreach (var pair in touching)
                 if (!contacts.Contains(pair)) Collide(pair.Item1, pair.Item2);
             contacts = touching;
 
             var overlapping = new HashSet<(Collider2D, Collider2D)>();
-            foreach (var trigger in live)
+            foreach (var trigger in shapes)
             {
-                if (!trigger.isTrigger) continue;
-                foreach (var other in live)
-                    if (other.gameObject != trigger.gameObject && trigger.Overlaps(other, out _)) overlapping.Add(Key(trigger, other));
+                if (!trigger.collider.isTrigger) continue;
+                foreach (var other in shapes)
+                    if (other.collider.gameObject != trigger.collider.gameObject && trigger.Overlaps(other, out _))
+                        overlapping.Add(Key(trigger.collider, other.collider));
             }
             foreach (var pair in overlapping)
                 if (!triggers.Contains(pair)) Trigger("OnTriggerEnter2D", pair);
@@ -144,26 +158,26 @@ namespace UnityEngine
         }
 
         /// <summary>Moves the body out of each box it overlaps, along the axis of least overlap.</summary>
-        static void PushOut(Rigidbody2D body, Collider2D own, List<Collider2D> boxes, HashSet<(Collider2D, Collider2D)> touching)
+        static void PushOut(Rigidbody2D body, Shape own, List<Shape> boxes, HashSet<(Collider2D, Collider2D)> touching)
         {
             foreach (var box in boxes)
             {
-                if (box.transform.IsChildOf(body.transform) || body.transform.IsChildOf(box.transform)) continue;
-                if (!own.Overlaps(box, out Vector2 depth)) continue;
-                Vector2 a = own.Center, b = box.Center;
+                if (box == own || !own.Overlaps(box, out Vector2 depth)) continue;
+                if (box.collider.transform.IsChildOf(body.transform) || body.transform.IsChildOf(box.collider.transform)) continue;
+                Vector2 a = own.center, b = box.center, push;
                 if (depth.x < depth.y)
                 {
-                    float side = a.x != b.x ? Math.Sign(a.x - b.x) : -Math.Sign(body.velocity.x);
-                    body.transform.position += new Vector3(side * depth.x, 0, 0);
+                    push = new Vector2((a.x != b.x ? Math.Sign(a.x - b.x) : -Math.Sign(body.velocity.x)) * depth.x, 0);
                     body.velocity.x = 0;
                 }
                 else
                 {
-                    float side = a.y != b.y ? Math.Sign(a.y - b.y) : -Math.Sign(body.velocity.y);
-                    body.transform.position += new Vector3(0, side * depth.y, 0);
+                    push = new Vector2(0, (a.y != b.y ? Math.Sign(a.y - b.y) : -Math.Sign(body.velocity.y)) * depth.y);
                     body.velocity.y = 0;
                 }
-                touching.Add((own, box));
+                body.transform.position += (Vector3)push;
+                own.center += push;
+                touching.Add((own.collider, box.collider));
             }
         }
 
