@@ -191,6 +191,7 @@ public class Game
             .Select(t => t.name + "=" + t.GetComponent<Image>().sprite?.name)));
         if (Flash.instance != null && Flash.instance._image.color.a > 0) text.AppendLine("flash: on");
         if (Time.timeScale == 0) text.AppendLine("time: stopped");
+        if (Pages().Contains("skins")) text.AppendLine("skin list at y " + ((RectTransform)scene.canvas.Find("skins").Find("skinList")).anchoredPosition.y);
         text.Append(Field());
         return text.ToString();
     }

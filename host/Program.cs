@@ -11,10 +11,10 @@ public static class Program
     {
         string prefs = "game.prefs";
         int seed = Environment.TickCount;
-        for (int i = 0; i + 1 < args.Length; i += 2)
+        for (int i = 0; i < args.Length; i += 2)
         {
-            if (args[i] == "--prefs") prefs = args[i + 1];
-            else if (args[i] == "--seed" && int.TryParse(args[i + 1], out int s)) seed = s;
+            if (args[i] == "--prefs" && i + 1 < args.Length) prefs = args[i + 1];
+            else if (args[i] == "--seed" && i + 1 < args.Length && int.TryParse(args[i + 1], out int s)) seed = s;
             else { Console.WriteLine("usage: Host [--prefs FILE] [--seed N]"); return 2; }
         }
         var game = new Game(prefs, seed);

@@ -54,6 +54,8 @@ public class StartTests : Play
         Assert.Equal(15, DateCacheManager.instance._effectsUnlock);
         game.Click("back");
         Assert.Equal(new[] { "main" }, game.Pages());
+        game.Wait(2);
+        Assert.DoesNotContain(Heard(), r => r.StartsWith("error"));
     }
 
     [Fact]
