@@ -105,9 +105,7 @@ namespace UnityEngine
     {
         static System.Random generator = new System.Random();
         public static void InitState(int seed) => generator = new System.Random(seed);
-        /// <summary>The int max is left out.</summary>
+        /// <summary>The max is left out.</summary>
         public static int Range(int min, int max) => max <= min ? min : generator.Next(min, max);
-        /// <summary>The float max is included.</summary>
-        public static float Range(float min, float max) => min + (float)(generator.Next(0, 1 << 24) / (double)((1 << 24) - 1)) * (max - min);
     }
 }

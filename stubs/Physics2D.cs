@@ -1,17 +1,15 @@
-// Stand-in for the Unity engine's 2D physics, not the engine itself: gravity and velocity for dynamic
-// bodies, push-out from boxes, trigger and collision messages, a point query and a circle query.
+// Stand-in for the Unity engine's 2D physics, not the engine itself: gravity and velocity for bodies
+// (all dynamic), push-out from boxes, trigger and collision messages, a point query and a circle query.
 // Boxes are axis-aligned; a circle counts as its bounding square; no rotation, bounce or friction.
 using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum RigidbodyType2D { Dynamic, Kinematic, Static }
     public enum ForceMode2D { Force, Impulse }
 
     public class Rigidbody2D : Component
     {
-        public RigidbodyType2D bodyType;
         public float gravityScale = 1;
         public float mass = 1;
         public Vector2 velocity;
@@ -127,7 +125,7 @@ namespace UnityEngine
             var touching = new HashSet<(Collider2D, Collider2D)>();
             foreach (var body in bodies.ToArray())
             {
-                if (body.bodyType != RigidbodyType2D.Dynamic || !body.gameObject.activeInHierarchy) continue;
+                if (!body.gameObject.activeInHierarchy) continue;
                 body.velocity += gravity * body.gravityScale * dt;
                 if (body.velocity == Vector2.zero) continue;
                 body.transform.position += (Vector3)(body.velocity * dt);

@@ -7,9 +7,8 @@ namespace Polymer
     public static class PolyBaseApi
     {
         static bool initialised;
-        public static bool BannerShown { get; private set; }
 
-        internal static void Reset() => initialised = BannerShown = false;
+        internal static void Reset() => initialised = false;
 
         public static void initPolyAdSDK(int mode) => initialised = true;
         public static bool isRewardReady() => initialised;
@@ -17,16 +16,7 @@ namespace Polymer
         public static void showRewardAd(string placement) => Engine.Record("ad: rewarded " + placement);
         public static void showIntersitialAd(string placement) => Engine.Record("ad: interstitial " + placement);
 
-        public static void showBannerAdAtBottom(string placement)
-        {
-            BannerShown = true;
-            Engine.Record("ad: banner shown " + placement);
-        }
-
-        public static void hideBannerAdAtBottom()
-        {
-            BannerShown = false;
-            Engine.Record("ad: banner hidden");
-        }
+        public static void showBannerAdAtBottom(string placement) => Engine.Record("ad: banner shown " + placement);
+        public static void hideBannerAdAtBottom() => Engine.Record("ad: banner hidden");
     }
 }
