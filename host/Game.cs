@@ -189,7 +189,7 @@ public class Game
         text.AppendLine("pictures: " + string.Join(" ", Shown(scene.canvas)
             .Where(t => t.name.StartsWith("_") && t.GetComponent<Button>() == null && t.GetComponent<Image>() != null)
             .Select(t => t.name + "=" + t.GetComponent<Image>().sprite?.name)));
-        if (Flash.instance != null && Flash.instance._image.color.a > 0) text.AppendLine("flash: on");
+        if (scene.canvas.Find("game").Find("flash").GetComponent<Image>().color.a > 0) text.AppendLine("flash: on");
         if (Time.timeScale == 0) text.AppendLine("time: stopped");
         if (Pages().Contains("skins")) text.AppendLine("skin list at y " + ((RectTransform)scene.canvas.Find("skins").Find("skinList")).anchoredPosition.y);
         text.Append(Field());
