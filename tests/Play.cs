@@ -50,9 +50,9 @@ public abstract class Play : IDisposable
     {
         for (int i = 0; i < 400 && DataBaseManager.instance.score < goal && !(untilFinger && BossManager.instance.IsShow); i++)
         {
-            float y = Cup.position.y - 1.5f;
-            game.Tap(-0.5f, y);
-            game.Tap(0.5f, y);
+            float y = Cup.position.y;
+            foreach (var block in Blocks().Where(b => Math.Abs(b.position.x) < 1.5f && b.position.y < y && b.position.y > y - 2.5f).ToList())
+                if (block != null) game.Tap(block.position.x, block.position.y);
             game.Wait(0.5f);
         }
     }
