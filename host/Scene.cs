@@ -109,7 +109,6 @@ public class Scene
         Transform Wall(string name, float x, float y, float width, float height)
         {
             var wall = Node(name, cameraObject.transform, x, y);
-            wall.transform.localPosition = new Vector3(x, y, 10);
             Box(wall, width, height);
             return wall.transform;
         }
@@ -120,8 +119,7 @@ public class Scene
             c.leftCollider = Wall("left", -6, 0, 0.2f, 30);
             c.rightCollider = Wall("right", 6, 0, 0.2f, 30);
         });
-        var death = Node("brickDeath", cameraObject.transform);
-        death.transform.localPosition = new Vector3(0, ViewHalfHeight + 1.5f, 10);
+        var death = Node("brickDeath", cameraObject.transform, 0, ViewHalfHeight + 1.5f);
         Box(death, 14, 2, true);
         Add<BrickDeath>(death);
     }
