@@ -141,12 +141,12 @@ namespace UnityEngine
             contacts = touching;
 
             var overlapping = new HashSet<(Collider2D, Collider2D)>();
-            foreach (var trigger in shapes)
+            for (int i = 0; i < shapes.Count; i++)
             {
-                if (!trigger.collider.isTrigger) continue;
-                foreach (var other in shapes)
-                    if (other.collider.gameObject != trigger.collider.gameObject && trigger.Overlaps(other, out _))
-                        overlapping.Add(Key(trigger.collider, other.collider));
+                if (!shapes[i].collider.isTrigger) continue;
+                for (int j = 0; j < shapes.Count; j++)
+                    if (shapes[j].collider.gameObject != shapes[i].collider.gameObject && shapes[i].Overlaps(shapes[j], out _))
+                        overlapping.Add(i < j ? (shapes[i].collider, shapes[j].collider) : (shapes[j].collider, shapes[i].collider));
             }
             foreach (var pair in overlapping)
                 if (!triggers.Contains(pair)) Trigger("OnTriggerEnter2D", pair);
@@ -178,9 +178,6 @@ namespace UnityEngine
                 touching.Add((own.collider, box.collider));
             }
         }
-
-        static (Collider2D, Collider2D) Key(Collider2D a, Collider2D b) =>
-            colliders.IndexOf(a) < colliders.IndexOf(b) ? (a, b) : (b, a);
 
         static void Collide(Collider2D a, Collider2D b)
         {
