@@ -156,9 +156,10 @@ public class BossManager : MonoBehaviour
 
     public void HideFinger()
     {
-        // Resets the tap animation so the next show starts from its first frame.
+        // Resets the tap animation and the hover time so the next show starts from its first frame.
         fingerSprite.sprite = fingerAnimation[0];
         num = 0;
+        cd2 = 0;
         if (IfRender.instance.isRender)
         {
             finger.Translate(Vector3.right * Time.deltaTime*5);            

@@ -77,20 +77,29 @@ public class RunTests : Play
         Dig(200, untilFinger: true);
         Assert.Equal(60, BossManager.instance.minNum);
         Assert.InRange(BossManager.instance.preNum, 60, 89);
-        Heard().Clear();
-        bool seen = false, onBlock = false;
-        for (int i = 0; i < 100 && BossManager.instance.IsShow; i++)
+        // Each target is hovered over for 2 s before the tap, the second one too.
+        for (int round = 0; round < 2; round++)
         {
-            game.Wait(0.1f);
-            seen |= IfRender.instance.isRender;
-            onBlock |= Blocks().Any(b => (b.position - BossManager.instance.finger.position).magnitude < 0.1f && b.position.y < Cup.position.y);
+            Heard().Clear();
+            bool seen = false, onBlock = false;
+            int hover = 0;
+            for (int i = 0; i < 100 && BossManager.instance.IsShow; i++)
+            {
+                game.Wait(0.1f);
+                seen |= IfRender.instance.isRender;
+                bool on = Blocks().Any(b => (b.position - BossManager.instance.finger.position).magnitude < 0.1f);
+                onBlock |= on && BossManager.instance.finger.position.y < Cup.position.y;
+                if (on) hover++;
+            }
+            // The cup may fall past the second target while the finger is on its way.
+            Assert.True(seen && (onBlock || round > 0) && !BossManager.instance.IsShow && hover >= 20);
+            Assert.Contains("sound: brick", Heard());
+            Assert.DoesNotContain(Blocks(), b => (b.position - BossManager.instance.finger.position).magnitude < 0.1f);
+            game.Wait(3);
+            Assert.False(IfRender.instance.isRender);
+            Assert.True(BossManager.instance.IsReached);
+            Dig(200, untilFinger: true);
         }
-        Assert.True(seen && onBlock && !BossManager.instance.IsShow);
-        Assert.Contains("sound: brick", Heard());
-        Assert.DoesNotContain(Blocks(), b => (b.position - BossManager.instance.finger.position).magnitude < 0.1f);
-        game.Wait(3);
-        Assert.False(IfRender.instance.isRender);
-        Assert.True(BossManager.instance.IsReached);
     }
 
     [Fact]
