@@ -8,11 +8,15 @@ public class ClickManger : MonoBehaviour
         if (GameStart.instance.Playing() && Time.timeScale!=0 && !UI_Page_Game.instance._beginner.gameObject.activeSelf)
         {
             // Touch input wins; the mouse branch runs only when no touch began this frame.
-            if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began)
+            if (Input.touchCount > 0 && System.Array.Exists(Input.touches, t => t.phase == TouchPhase.Began))
             {
-                // Every touch is ray-cast once one touch begins, including touches already held.
+                // Each touch that began this frame is ray-cast; touches already held are not.
                 for (int i = 0; i < Input.touches.Length; i++)
                 {
+                    if (Input.touches[i].phase != TouchPhase.Began)
+                    {
+                        continue;
+                    }
                     var wp = Camera.main.ScreenToWorldPoint(Input.touches[i].position);
                     Vector2 touchPos = new Vector2(wp.x, wp.y);
                     // A zero-length ray tests only what lies under the point.

@@ -37,6 +37,12 @@ public class RunTests : Play
         Assert.Null(Near(-0.5f, y));
         Assert.Contains("sound: brick", Heard());
         Assert.Equal(1, EffectManager.instance.effectsPools.Count + EffectManager.instance.effectsIdles.Count);
+        // A second finger taps while the first is held on a brick: only the new tap counts.
+        Transform held = Near(-1.5f, y), tapped = Near(1.5f, y);
+        Vector2 At(Transform b) => game.scene.camera.WorldToScreenPoint(b.position);
+        Input.touches = new[] { new Touch { position = At(held), phase = TouchPhase.Stationary }, new Touch { position = At(tapped), phase = TouchPhase.Began } };
+        game.Frame();
+        Assert.True(tapped == null && held != null);
         game.Tap(0.5f, y, mouse: true);
         Assert.Null(Near(0.5f, y));
         game.Wait(1);
