@@ -127,7 +127,7 @@ public class ModelManager : MonoBehaviour {
 
     /// <summary>
     /// Picks a random block that lies below the cup and above downBorder. Child 0 is skipped, and
-    /// the search starts over with the first segment holding such a block.
+    /// the search starts over with the first segment holding such a block; null if none holds one.
     /// </summary>
     public Transform SelectionBlock()
     {
@@ -156,6 +156,10 @@ public class ModelManager : MonoBehaviour {
                         break;
                     }
                     num++;
+                    if (num >= modelpools.Count)
+                    {
+                        return null;
+                    }
                 }
                 // A random child of that segment may still lie out of range; the outer loop then
                 // retries until one fits.

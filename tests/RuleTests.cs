@@ -124,6 +124,25 @@ public class RuleTests : Play
     }
 
     [Fact]
+    public void FingerSkipsAThresholdPassedWithNoBlockBelowTheCup()
+    {
+        Begin();
+        BossManager.instance.preNum = 0;
+        // Every block in view below the cup is tapped away, lowest first and the cup's own row from
+        // the outside in, so the cup passes the threshold falling through empty space.
+        for (int i = 0; i < 60 && BossManager.instance.minNum == 30; i++)
+        {
+            var below = Blocks().Where(b => b.position.y < Cup.position.y && b.position.y > DataBaseManager.instance.downBorder)
+                .OrderBy(b => b.position.y).ThenByDescending(b => Math.Abs(b.position.x)).ToList();
+            if (below.Count > 0) game.Tap(below[0].position.x, below[0].position.y);
+            game.Wait(0.1f);
+        }
+        Assert.DoesNotContain(Heard(), r => r.StartsWith("error"));
+        Assert.Equal(60, BossManager.instance.minNum);
+        Assert.False(BossManager.instance.IsShow);
+    }
+
+    [Fact]
     public void ShrinkBlockTakesThreeHits()
     {
         Begin();
