@@ -30,6 +30,9 @@ public class BrickDeath : MonoBehaviour
                 }
                 else
                 {
+                    // Destroy waits for the end of the frame, so the brick leaves its model now and
+                    // a second brick entering in the same step is counted as the last one.
+                    collision.gameObject.transform.SetParent(null);
                     Destroy(collision.gameObject);
                 }
             }
