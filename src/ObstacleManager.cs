@@ -30,8 +30,8 @@ public class ObstacleManager : MonoBehaviour {
     {
         if(leftObstacle != null && rightObstacle != null)
         {
-            Transform left = Instantiate(leftObstacle, new Vector3(DataBaseManager.instance.leftBorder, y, 0), new Quaternion(0, 0, 0, 0));
-            Transform right = Instantiate(rightObstacle, new Vector3(DataBaseManager.instance.rightBorder, y, 0), new Quaternion(0, 0, 0, 0));
+            Transform left = Instantiate(leftObstacle, new Vector3(DataBaseManager.instance.leftBorder, y, 0), Quaternion.identity);
+            Transform right = Instantiate(rightObstacle, new Vector3(DataBaseManager.instance.rightBorder, y, 0), Quaternion.identity);
             left.SetParent(obstaclePools);
             right.SetParent(obstaclePools);
             obstaclesPools.Add(left);
