@@ -86,6 +86,7 @@ public class RunTests : Play
         // Each target is hovered over for 2 s before the tap, the second one too.
         for (int round = 0; round < 2; round++)
         {
+            if (round > 0) Dig(200, untilFinger: true);
             Heard().Clear();
             bool seen = false, onBlock = false;
             int hover = 0;
@@ -104,7 +105,6 @@ public class RunTests : Play
             game.Wait(3);
             Assert.False(IfRender.instance.isRender);
             Assert.True(BossManager.instance.IsReached);
-            Dig(200, untilFinger: true);
         }
     }
 
