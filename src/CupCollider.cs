@@ -29,7 +29,7 @@ public class CupCollider : MonoBehaviour
     {
         if (collision.gameObject.tag == "brick")
          {
-            if (Mathf.Abs(transform.position.y - y) > ScoreManager.instance.lenght)
+            if (Mathf.Abs(transform.position.y - y) > ScoreManager.instance.length)
             {
                 y = transform.position.y;
                 AudioManager.instance.ChangeMusic(AudioManager.Music.Cup);

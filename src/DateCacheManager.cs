@@ -71,9 +71,9 @@ public class DateCacheManager : MonoBehaviour
 
             System.DateTime newDate = System.DateTime.Now;
 
-            int distanec = (newDate - oldDate).Days;
+            int distance = (newDate - oldDate).Days;
 
-            if (distanec > 0)
+            if (distance > 0)
             {
                 _gameDays++;
                 // Stores only the date, so the next check measures from midnight of this day.

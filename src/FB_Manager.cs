@@ -101,7 +101,7 @@ public class FB_Manager : MonoBehaviour {
             ShareCallback);
     }
 
-    public void FllowEvent()
+    public void FollowEvent()
     {
         Application.OpenURL("https://www.facebook.com");
     }

@@ -9,14 +9,14 @@ public class ObstacleLeft : MonoBehaviour {
     Vector3 currentVelocity1;
     Vector3 currentVelocity2;
     float smoothTime = 0.3f;
-    float lenght;
+    float length;
     float cd1;
     float cd2;
     bool isOn;
     void Start()
     {
         // Measured once at start, so the swing width is fixed by where border sits at spawn.
-        lenght = Vector3.Distance(transform.position, border.position);
+        length = Vector3.Distance(transform.position, border.position);
         cd1 = 0.5f;
         cd2 = 1f;
         isOn = true;
@@ -33,7 +33,7 @@ public class ObstacleLeft : MonoBehaviour {
         {
             // Each direction keeps its own SmoothDamp velocity, so switching target does not carry
             // over momentum.
-            transform.position = Vector3.SmoothDamp(transform.position, new Vector3(DataBaseManager.instance.leftBorder + lenght, transform.position.y, 0), ref currentVelocity1, smoothTime);
+            transform.position = Vector3.SmoothDamp(transform.position, new Vector3(DataBaseManager.instance.leftBorder + length, transform.position.y, 0), ref currentVelocity1, smoothTime);
         }
         else
         {
@@ -42,7 +42,7 @@ public class ObstacleLeft : MonoBehaviour {
         if (isOn)
         {
             // Dwell time only counts once the obstacle is within 0.1 units of its target.
-            if (Vector3.Distance(transform.position, new Vector3(DataBaseManager.instance.leftBorder + lenght, transform.position.y, 0)) < 0.1f)
+            if (Vector3.Distance(transform.position, new Vector3(DataBaseManager.instance.leftBorder + length, transform.position.y, 0)) < 0.1f)
             {
                 cd1 -= Time.deltaTime;
                 if (cd1 < 0)

@@ -9,13 +9,13 @@ public class ObstacleRight : MonoBehaviour {
     Vector3 currentVelocity1;
     Vector3 currentVelocity2;
     float smoothTime = 0.3f;
-    float lenght;
+    float length;
     float cd1;
     float cd2;
     bool isOn;
 
     void Start () {
-        lenght = Vector3.Distance(transform.position, border.position);
+        length = Vector3.Distance(transform.position, border.position);
         cd1 = 0.5f;
         cd2 = 1;
         isOn = true;
@@ -31,7 +31,7 @@ public class ObstacleRight : MonoBehaviour {
         {
             // Each direction keeps its own SmoothDamp velocity, so switching target does not carry
             // over momentum.
-            transform.position = Vector3.SmoothDamp(transform.position, new Vector3(DataBaseManager.instance.rightBorder - lenght, transform.position.y, 0), ref currentVelocity1, smoothTime);
+            transform.position = Vector3.SmoothDamp(transform.position, new Vector3(DataBaseManager.instance.rightBorder - length, transform.position.y, 0), ref currentVelocity1, smoothTime);
         }
         else
         {
@@ -40,7 +40,7 @@ public class ObstacleRight : MonoBehaviour {
         if (isOn)
         {
             // Dwell time only counts once the obstacle is within 0.1 units of its target.
-            if (Vector3.Distance(transform.position, new Vector3(DataBaseManager.instance.rightBorder - lenght, transform.position.y, 0)) < 0.1f)
+            if (Vector3.Distance(transform.position, new Vector3(DataBaseManager.instance.rightBorder - length, transform.position.y, 0)) < 0.1f)
             {
                 cd1 -= Time.deltaTime;
                 if (cd1 < 0)

@@ -8,7 +8,7 @@ public class ScoreManager : MonoBehaviour
     public static ScoreManager instance;
     public Transform leftPos;
     public Transform rightPos;
-    public float lenght;
+    public float length;
     public bool isOn;
     void Awake()
     {
@@ -17,7 +17,7 @@ public class ScoreManager : MonoBehaviour
     void Start()
     {
         // Example: markers at x -2 and 2 give 4 units, so a cup at y -10 scores 3 after rounding.
-        lenght = Mathf.Abs(rightPos.position.x - leftPos.position.x);
+        length = Mathf.Abs(rightPos.position.x - leftPos.position.x);
     }
 
     // Update is called once per frame
@@ -30,7 +30,7 @@ public class ScoreManager : MonoBehaviour
             {
                 // Convert.ToInt32 rounds halves to even, so 2.5 gives 2; SetScore keeps only
                 // rises.
-                DataBaseManager.instance.SetScore(System.Convert.ToInt32(Mathf.Abs(cup.position.y) / lenght));//获取水杯最高处       
+                DataBaseManager.instance.SetScore(System.Convert.ToInt32(Mathf.Abs(cup.position.y) / length));//获取水杯最高处       
             }
             
         }

@@ -52,7 +52,7 @@ public class UI_Page_Counting : MonoBehaviour
         AudioManager.instance.ChangeMusic(AudioManager.Music.Key); //播放按鍵聲
         if (DateCacheManager.instance.Ads())
         {
-            UplTV_Main.instance.ShowIntersitialAds();
+            UplTV_Main.instance.ShowInterstitialAds();
         }
         UI_Page.instance.GamePage();  //切換面板到遊戲介面
         GameStart.instance.GameRestart();  //重置遊戲場景
@@ -77,7 +77,7 @@ public class UI_Page_Counting : MonoBehaviour
         AudioManager.instance.ChangeMusic(AudioManager.Music.Key); //播放按鍵聲
         if (DateCacheManager.instance.Ads())
         {
-            UplTV_Main.instance.ShowIntersitialAds();
+            UplTV_Main.instance.ShowInterstitialAds();
         }
         GameStart.instance.GameRestart();  //重置遊戲場景
         UI_Page.instance.CountingEscPage();  //讓此面板不在下次執行ESC
@@ -94,7 +94,7 @@ public class UI_Page_Counting : MonoBehaviour
         AudioManager.instance.ChangeMusic(AudioManager.Music.Key); //播放按鍵聲
         if (DateCacheManager.instance.Ads())
         {
-            UplTV_Main.instance.ShowIntersitialAds();
+            UplTV_Main.instance.ShowInterstitialAds();
         }
         GameStart.instance.GameRestart();  //重置遊戲場景
         UI_Page.instance.CountingEscPage();  //讓此面板不在下次執行ESC

@@ -75,7 +75,7 @@ public class UI_Page_Setting : MonoBehaviour
     {
         _easterEgg = 0;  //記錄音效按鈕次數
         AudioManager.instance.ChangeMusic(AudioManager.Music.Key); //播放按鍵聲
-        FB_Manager.instance.FllowEvent();
+        FB_Manager.instance.FollowEvent();
     }
     void Extension() // 一定要有
     {

@@ -26,7 +26,7 @@ public class UplTV_Main : MonoBehaviour {
     /// <summary>
     /// Skips showing, without retrying, when the interstitial is not ready.
     /// </summary>
-    public void ShowIntersitialAds()
+    public void ShowInterstitialAds()
     {
         if (Polymer.PolyBaseApi.isInterstitialReady("spillz2_chaping"))
             Polymer.PolyBaseApi.showIntersitialAd("spillz2_chaping");
