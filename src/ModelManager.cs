@@ -98,11 +98,11 @@ public class ModelManager : MonoBehaviour {
 
     public void Restart()
     {
-        foreach (var a in modelpools)
+        foreach (var model in modelpools)
         {
-            if (a != null)
+            if (model != null)
             {
-                Destroy(a.gameObject);
+                Destroy(model.gameObject);
             }
         }
         modelpools = new List<Transform>();
@@ -114,11 +114,11 @@ public class ModelManager : MonoBehaviour {
     /// </summary>
     public void Restart(float y)
     {
-        foreach (var a in modelpools)
+        foreach (var model in modelpools)
         {
-            if (a != null)
+            if (model != null)
             {
-                Destroy(a.gameObject);
+                Destroy(model.gameObject);
             }
         }
         modelpools = new List<Transform>();
@@ -136,34 +136,34 @@ public class ModelManager : MonoBehaviour {
             Transform block = null;
             while (true)
             {
-                int num = 0;
-                bool flag = false;
+                int index = 0;
+                bool found = false;
                 while (true)
                 {
-                    for (int i = 1; i < modelpools[num].childCount; i++)
+                    for (int i = 1; i < modelpools[index].childCount; i++)
                     {
-                        if (modelpools[num].GetChild(i).position.y < CupsManager.instance.CupGame().position.y)
+                        if (modelpools[index].GetChild(i).position.y < CupsManager.instance.CupGame().position.y)
                         {
-                            if (modelpools[num].GetChild(i).position.y > DataBaseManager.instance.downBorder)
+                            if (modelpools[index].GetChild(i).position.y > DataBaseManager.instance.downBorder)
                             {
-                                flag = true;
+                                found = true;
                                 break;
                             }
                         }
                     }
-                    if (flag)
+                    if (found)
                     {
                         break;
                     }
-                    num++;
-                    if (num >= modelpools.Count)
+                    index++;
+                    if (index >= modelpools.Count)
                     {
                         return null;
                     }
                 }
                 // A random child of that segment may still lie out of range; the outer loop then
                 // retries until one fits.
-                block = modelpools[num].GetChild(Random.Range(1, modelpools[num].childCount));
+                block = modelpools[index].GetChild(Random.Range(1, modelpools[index].childCount));
                 if (block.position.y < CupsManager.instance.CupGame().position.y)
                 {
                     if (block.position.y > DataBaseManager.instance.downBorder)

@@ -63,11 +63,11 @@ public class ObstacleManager : MonoBehaviour {
     {
         // Entries that already destroyed themselves at the top border compare equal to null and
         // are skipped.
-        foreach (var a in obstaclesPools)
+        foreach (var obstacle in obstaclesPools)
         {
-            if (a != null)
+            if (obstacle != null)
             {
-                Destroy(a.gameObject);
+                Destroy(obstacle.gameObject);
             }
         }
         obstaclesPools = new List<Transform>();
