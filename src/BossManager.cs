@@ -180,6 +180,6 @@ public class BossManager : MonoBehaviour
     {
         minNum = 30;
         maxNum = 60;
-        preNum = Random.Range(instance.minNum, instance.maxNum);
+        preNum = Random.Range(minNum, maxNum);
     }
 }

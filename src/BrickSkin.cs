@@ -27,8 +27,7 @@ public class BrickSkin : MonoBehaviour
     {
         
         sprite.sprite = BrickManager.instance.BrickSkin(type);
-        Sprite lightSprite = BrickManager.instance.LightSkin(type);
         SpriteRenderer light = transform.GetChild(0).gameObject.GetComponent<SpriteRenderer>();
-        light.sprite = lightSprite != null ? lightSprite : null;
+        light.sprite = BrickManager.instance.LightSkin(type);
     }
 }

@@ -60,13 +60,11 @@ public class CupsManager : MonoBehaviour
     {
         if (cupGame != null)
         {
-            Transform createPos = cupGame.Find("createPos");
-            return createPos;
+            return cupGame.Find("createPos");
         }
         else if(cup != null)
         {
-            Transform createPos = cup.Find("createPos");
-            return createPos;
+            return cup.Find("createPos");
         }
         return null;
     }

@@ -102,7 +102,7 @@ public class DataBaseManager : MonoBehaviour
     /// </summary>
     void SetBasicValues()
     {
-        var point = Camera.main.ViewportToWorldPoint(new Vector3(1, 1, Mathf.Abs(-Camera.main.transform.position.z)));
+        var point = Camera.main.ViewportToWorldPoint(new Vector3(1, 1, Mathf.Abs(Camera.main.transform.position.z)));
         leftBorder = Camera.main.transform.position.x - (point.x - Camera.main.transform.position.x);
         rightBorder = point.x;
         topBorder = point.y;

@@ -52,8 +52,8 @@ public class GameStart : MonoBehaviour {
     public void Defeated() {
         if (isStart && CupsManager.instance.CupGame() != null && !CupsManager.instance.isCreate) {
             if (DataBaseManager.instance.GameFail()) {
-                (countDown) -= Time.deltaTime;
-                UI_Page_Game.instance.CountDown((int)(countDown));
+                countDown -= Time.deltaTime;
+                UI_Page_Game.instance.CountDown((int)countDown);
             }
             else {
                 countDown = 3;

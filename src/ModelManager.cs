@@ -35,7 +35,7 @@ public class ModelManager : MonoBehaviour {
     {
         if(models != null)
         {
-            Transform model = Object.Instantiate(RandomModel(), modelNextPos, Quaternion.identity);
+            Transform model = Instantiate(RandomModel(), modelNextPos, Quaternion.identity);
             Transform bottom = model.Find("bottom");
             modelNextPos = bottom.position;
             // Midpoint between the top and bottom, e.g. 0 and -10 give an obstacle at y = -5.

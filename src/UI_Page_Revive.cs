@@ -54,7 +54,7 @@ public class UI_Page_Revive : MonoBehaviour
         DataBaseManager.instance.cupY = CupsManager.instance.CupGame().position.y;  //重生杯子紀錄位置
         // Revive is allowed only while continue times remain; the button is dimmed to alpha 150
         // otherwise.
-        isContinue= DataBaseManager.instance.GetContinueTimes() > 0 ? true : false;  //是否能觀看廣告
+        isContinue= DataBaseManager.instance.GetContinueTimes() > 0;  //是否能觀看廣告
         if (isContinue)  //倒數開始
         {
             _continueImage.color = new Color32(255, 255, 255, 255);

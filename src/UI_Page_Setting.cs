@@ -49,14 +49,14 @@ public class UI_Page_Setting : MonoBehaviour
         // Any button other than music resets the count, so only consecutive music presses count.
         _easterEgg = 0;  //記錄音效按鈕次數
         AudioManager.instance.ChangeMusic(AudioManager.Music.Key); //播放按鍵聲
-        _soundsIsOn = _soundsIsOn ? false : true;
+        _soundsIsOn = !_soundsIsOn;
         _soundsImage.sprite = _soundsIsOn ? _on : _off;
         AudioManager.instance.LockAudio();  //開關音效
     }
     void Music() //開關音樂
     {
         AudioManager.instance.ChangeMusic(AudioManager.Music.Key); //播放按鍵聲
-        _musicIsOn = _musicIsOn ? false : true;
+        _musicIsOn = !_musicIsOn;
         _musicImage.sprite = _musicIsOn ? _on : _off;
         AudioManager.instance.BgmPlay();  //音樂開關
         // Only switches to off count, so ten offs take about twenty presses; the trigger fires
