@@ -158,10 +158,10 @@ public class DateCacheManager : MonoBehaviour
     {
         switch (type)
         {
-            case 1:return 0;
-            case 2: return 1;
-            case 4: return 2;
-            case 8: return 3;
+            case (int)Skin.skin1: return 0;
+            case (int)Skin.skin2: return 1;
+            case (int)Skin.skin3: return 2;
+            case (int)Skin.skin4: return 3;
             default: return 0;
         }
     }

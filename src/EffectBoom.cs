@@ -18,8 +18,8 @@ public class EffectBoom : MonoBehaviour
 
     private void OnEnable()
     {
-        // Skin value 1 is the first effects skin, which plays at twice the frame rate.
-        if(DateCacheManager.instance._effectsSkin == 1)
+        // The first effects skin plays at twice the frame rate.
+        if(DateCacheManager.instance._effectsSkin == (int)DateCacheManager.Skin.skin1)
         {
             cdTime = 0.01f;
         }
