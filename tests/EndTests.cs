@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The jobs around the end of a run: losing, the revive page, the results page, pause, the back key.</summary>
+/// <summary>The end of a run: losing, the revive page, the results page, pause, the back key.</summary>
 public class EndTests : Play
 {
     [Fact]

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The jobs of a run: the tower, taps, special blocks, the finger, milestones, ice cream, skins, housekeeping.</summary>
+/// <summary>A run: the tower, taps, special blocks, the finger, milestones, ice cream, skins, housekeeping.</summary>
 public class RunTests : Play
 {
     static Transform Near(float x, float y) => Blocks().FirstOrDefault(b => Math.Abs(b.position.x - x) < 0.01f && Math.Abs(b.position.y - y) < 0.01f);

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The jobs of the menu side: start, settings, skin room, beginner overlay, rate, saved progress.</summary>
+/// <summary>The menu side: start, settings, skin room, beginner overlay, rate, saved progress.</summary>
 public class StartTests : Play
 {
     [Fact]
